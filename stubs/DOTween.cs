@@ -2,6 +2,7 @@
 // player loop on scaled time.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -94,22 +95,22 @@ namespace DG.Tweening
 		{
 			var points = new List<Vector3> { target.position };
 			points.AddRange(path);
-			float length = 0;
+			var steps = new List<float>();
 			for (int i = 1; i < points.Count; ++i)
 			{
-				length += (points[i] - points[i - 1]).magnitude;
+				steps.Add((points[i] - points[i - 1]).magnitude);
 			}
+			float length = steps.Sum();
 			return new Tweener(target, duration, share =>
 			{
 				float left = share * length;
 				int i = 1;
-				while (i < points.Count - 1 && left > (points[i] - points[i - 1]).magnitude)
+				while (i < points.Count - 1 && left > steps[i - 1])
 				{
-					left -= (points[i] - points[i - 1]).magnitude;
+					left -= steps[i - 1];
 					++i;
 				}
-				float step = (points[i] - points[i - 1]).magnitude;
-				target.position = share >= 1 ? points[points.Count - 1] : step == 0 ? points[i] : Vector3.Lerp(points[i - 1], points[i], left / step);
+				target.position = share >= 1 ? points[points.Count - 1] : steps[i - 1] == 0 ? points[i] : Vector3.Lerp(points[i - 1], points[i], left / steps[i - 1]);
 			});
 		}
 	}
