@@ -18,6 +18,7 @@ public class BackAudio : MonoBehaviour
         else if (instance != this)
         {
             Destroy (gameObject);
+            return;
         }
         
         audioSource = GetComponent<AudioSource>();

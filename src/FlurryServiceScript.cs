@@ -16,6 +16,7 @@ public class FlurryServiceScript : MonoBehaviour {
         else if (instance != this)
         {
             Destroy (gameObject);
+            return;
         }
         // A session opens on start and reopens on every resume; it ends on pause and quit.
         FlurryAgent.Instance.onStartSession (FLURRY_API);
