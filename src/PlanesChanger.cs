@@ -33,7 +33,7 @@ public class PlanesChanger : MonoBehaviour
             planeTransforms.Add(newPlane.transform);
             // Sections are centred at half-width steps; with planeWidth 1000 they sit at 500,
             // 1500, 2500.
-            planeTransforms[planeTransforms.Count - 1].transform.localPosition = new Vector3(0, 0, planeWidth * planeTransforms.Count - currentLastPosition);
+            planeTransforms[planeTransforms.Count - 1].localPosition = new Vector3(0, 0, planeWidth * planeTransforms.Count - currentLastPosition);
             cubes.Add(new Transform[linesCount * coubesInLine]);
             cones.Add(new Transform[linesCount * coubesInLine]);
             floor.Add(new Transform[(int)(planeWidth / 10 * planeWidth / 10)]);
@@ -101,7 +101,7 @@ public class PlanesChanger : MonoBehaviour
         for (int i = 0; i < cubes[0].Length; ++i)
         {
             // Kills any running slide so it doesn't drag the new position.
-            DOTween.Kill (cubes [0] [i].transform);
+            DOTween.Kill (cubes [0] [i]);
             if (sign == 0)
             {
                 // The side is picked once, so every cube of the section shares it.
@@ -119,7 +119,7 @@ public class PlanesChanger : MonoBehaviour
         }
         for (int i = 0; i < cones[0].Length; ++i)
         {
-            DOTween.Kill(cones[0][i].transform);
+            DOTween.Kill(cones[0][i]);
 
             if (sign == 0)
             {
